@@ -1,0 +1,21 @@
+using System.Diagnostics;
+using System.Windows;
+
+namespace AutoInstaller_V._2
+{
+    public partial class ToolsWindow : Window
+    {
+        public ToolsWindow()
+        {
+            InitializeComponent();
+        }
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            ProcessStartInfo i = new ProcessStartInfo();
+            i.FileName = "cmd";
+            i.Arguments = "/k sfc /scannow";
+            i.Verb = "runas";
+            Process.Start(i);
+        }
+    }
+}
