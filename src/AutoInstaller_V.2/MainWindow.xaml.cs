@@ -184,12 +184,13 @@ namespace AutoInstaller_V._2
             }
             Runspace runspace = RunspaceFactory.CreateRunspace();
             runspace.Open();
-            Pipeline pipeline = runspace.CreatePipeline();
+            PowerShell pipeline = PowerShell.Create();
+            pipeline.Runspace = runspace;
             Command command = new Command("Get-Package");
             CommandParameter parameter = new CommandParameter("Name");
             command.Parameters.Add(parameter);
-            pipeline.Commands.Add(command);
-            pipeline.Commands.Add("Out-String");
+            pipeline.Commands.AddCommand(command);
+            pipeline.Commands.AddCommand("Out-String");
             var results = pipeline.Invoke();
             var stringBuilder = new StringBuilder();
             foreach (var psObject in results)
