@@ -187,7 +187,7 @@ namespace AutoInstaller_V._2
             PowerShell pipeline = PowerShell.Create();
             pipeline.Runspace = runspace;
             Command command = new Command("Get-Package");
-            CommandParameter parameter = new CommandParameter("Name");
+            CommandParameter parameter = new CommandParameter("Name", "*");
             command.Parameters.Add(parameter);
             pipeline.Commands.AddCommand(command);
             pipeline.Commands.AddCommand("Out-String");

@@ -15,7 +15,14 @@ namespace AutoInstaller_V._2
             i.FileName = "cmd";
             i.Arguments = "/k sfc /scannow";
             i.Verb = "runas";
-            Process.Start(i);
+            try
+            {
+                Process.Start(i);
+            }
+            catch
+            {
+                MessageBox.Show("Невозможно запустить командную строку от имени администратора!", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
     }
 }
