@@ -202,7 +202,7 @@ namespace AutoInstaller_V._2
             if (RBAllSearch.IsChecked == true)
             {
                 string[] NameProgram = { "Агент администрирования", "Kaspersky", "Office Word", "Office Visio", "7-Zip", "1С:Предприятие", "Adobe Reader", "Express", "SQL Server Management Stu", "Git", "Autodesk Inventor Profess", "Notepad++", "Android Studio", "КОМПАС-3D v20", "Microsoft Visual Studio" };
-                for (int i = 0; i < 15; i++)
+                for (int i = 0; i < NameProgram.Length; i++)
                 {
                     bool result = Array.Find(DataArray, s => s.Contains(NameProgram[i])) != null;
                     if (result)
