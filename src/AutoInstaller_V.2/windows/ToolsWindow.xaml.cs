@@ -11,13 +11,13 @@ namespace AutoInstaller_V._2
         }
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            ProcessStartInfo i = new ProcessStartInfo();
-            i.FileName = "cmd";
-            i.Arguments = "/k sfc /scannow";
-            i.Verb = "runas";
+            ProcessStartInfo startInfo = new ProcessStartInfo();
+            startInfo.FileName = "cmd";
+            startInfo.Arguments = "/k sfc /scannow";
+            startInfo.Verb = "runas";
             try
             {
-                Process.Start(i);
+                Process.Start(startInfo);
             }
             catch
             {
